@@ -1,4 +1,4 @@
-using PobleHub;
+using DalteviaHub;
 
 namespace Daltevia.GLOBAL
 {

@@ -1,5 +1,5 @@
 using Daltevia.GLOBAL;
-using PobleHub;
+using DalteviaHub;
 using System.Net;
 
 namespace Daltevia.Helpers
@@ -29,6 +29,7 @@ namespace Daltevia.Helpers
                 posinfo.Port = VARS.HUB_PORT;
                 PosData.posInfo = posinfo;
             }
+            VARS.posInfo = posinfo;
         }
         /// <summary>
         /// The getter reads VARS.posInfo and treats null as not main. The setter goes through

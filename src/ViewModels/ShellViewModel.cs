@@ -97,6 +97,7 @@ namespace Daltevia.ViewModels
             _navigationService.Navigated += OnNavigated;
             SelectedMenuItem = MenuItems.First();
             initConfig(); 
+            MainServerProcess();
         }
         /// <summary>
         /// On first run, seeds sample items and asks whether this is the main terminal. It then
@@ -162,7 +163,7 @@ namespace Daltevia.ViewModels
             MainCheckAndStart();
 
             DalteviaChannel = new HubConnectionBuilder()
-                .WithUrl($"http://{"MainDaltevia"}:{VARS.HUB_PORT}/{"/posHub"}")
+                .WithUrl($"http://{"MainDaltevia"}:{VARS.HUB_PORT}{"/posHub"}")
                 .Build();
 
             DalteviaChannel.On<string>("ReceiveItems", (items) =>
@@ -186,6 +187,7 @@ namespace Daltevia.ViewModels
                 return Task.CompletedTask;
             };
 
+            DalteviaChannel.StartAsync();
         }
 
         private void initConfig()

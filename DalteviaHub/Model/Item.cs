@@ -1,0 +1,7 @@
+namespace DalteviaHub.Model
+{
+    public class Item
+    {
+        public string Name { get; set; }
+    }
+}

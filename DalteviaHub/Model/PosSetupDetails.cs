@@ -1,0 +1,7 @@
+namespace DalteviaHub.Model
+{
+    public class PosSetupDetails
+    {
+        public ValueFieldType valueType { get; set; }
+    }
+}

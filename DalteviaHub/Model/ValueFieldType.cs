@@ -1,0 +1,8 @@
+namespace DalteviaHub.Model
+{
+    public enum ValueFieldType
+    {
+        BOOLEAN,
+        DATABLE
+    }
+}

@@ -1,0 +1,8 @@
+using DalteviaHub.Contracts.Services;
+
+namespace DalteviaHub.Services
+{
+    public class SetupService : ISetupService
+    {
+    }
+}

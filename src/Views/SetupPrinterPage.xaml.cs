@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Daltevia.Views
+{
+    public partial class SetupPrinterPage : UserControl
+    {
+        public SetupPrinterPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
