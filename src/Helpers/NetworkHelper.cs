@@ -1,3 +1,4 @@
+using Daltevia.GLOBAL;
 using Prism.Commands;
 using System;
 using System.IO;
@@ -55,8 +56,8 @@ namespace Daltevia.Helpers
             var openfile = string.Format("{0}/{1}", currentFolder, "open.cmd");
             var programexecute = string.Format("{0}\\{1}", currentFolder, "poble.exe");
             var line1 = string.Format("netsh advfirewall firewall add rule name=\"{0}\" dir=in action=allow program=\"{1}\" enable=yes", "poble", programexecute);
-            // The second rule allows inbound TCP on every local port.
-            var line2 = "\n netsh advfirewall firewall add rule name =\"posHub\" dir =in action = allow protocol = TCP localport = *";
+            // The second rule allows inbound TCP on the hub's port.
+            var line2 = string.Format("\n netsh advfirewall firewall add rule name =\"posHub\" dir =in action = allow protocol = TCP localport = {0}", VARS.HUB_PORT);
 
             // The relative name resolves against the same working directory that Process.Start
             // uses below.

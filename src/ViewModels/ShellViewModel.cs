@@ -134,7 +134,7 @@ namespace Daltevia.ViewModels
                     if (Dns.GetHostName() != "MainDaltevia")
                     {
                         NetworkHelper.SetMachineName("MainDaltevia");
-                        if (MessageBoxResult.Yes == MessageBox.Show("system rebooting requred", "Reboot required!\n Do you want to reboot now?", MessageBoxButton.YesNo))
+                        if (MessageBoxResult.Yes == MessageBox.Show("Reboot required!\n Do you want to reboot now?", "system rebooting requred", MessageBoxButton.YesNo))
                         {
                             // "-r -t 0" restarts at once, with no delay.
                             System.Diagnostics.Process.Start("shutdown.exe", "-r -t 0");
@@ -150,7 +150,7 @@ namespace Daltevia.ViewModels
                     if (Dns.GetHostName() == "MainDaltevia")
                     {
                         NetworkHelper.SetMachineName("ClientDaltevia");
-                        if (MessageBoxResult.Yes == MessageBox.Show("system rebooting requred", "Reboot required!\n Do you want to reboot now?", MessageBoxButton.YesNo))
+                        if (MessageBoxResult.Yes == MessageBox.Show("Reboot required!\n Do you want to reboot now?", "system rebooting requred", MessageBoxButton.YesNo))
                         {
                             System.Diagnostics.Process.Start("shutdown.exe", "-r -t 0");
                         }
@@ -253,7 +253,7 @@ namespace Daltevia.ViewModels
                 try
                 {
                     // The host is disposed even if stopping throws.
-                    _host?.StopAsync();
+                    _host?.StopAsync().Wait();
                 }
                 catch (Exception)
                 {}
