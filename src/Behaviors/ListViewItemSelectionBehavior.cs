@@ -23,11 +23,10 @@ namespace Daltevia.Behaviors
         {
             base.OnAttached();
 
-            var ListTipoTiketReceta = AssociatedObject;
             // The preview event fires before the ListView changes selection, so clicking an
             // already-selected item still runs the command.
-            ListTipoTiketReceta.PreviewMouseLeftButtonDown += OnPreviewMouseLeftButtonDown;
-            ListTipoTiketReceta.KeyDown += OnKeyDown;
+            AssociatedObject.PreviewMouseLeftButtonDown += OnPreviewMouseLeftButtonDown;
+            AssociatedObject.KeyDown += OnKeyDown;
         }
 
         /// <summary>
@@ -37,9 +36,8 @@ namespace Daltevia.Behaviors
         {
             base.OnDetaching();
 
-            var ListTipoTiketReceta = AssociatedObject;
-            ListTipoTiketReceta.PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
-            ListTipoTiketReceta.KeyDown -= OnKeyDown;
+            AssociatedObject.PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
+            AssociatedObject.KeyDown -= OnKeyDown;
         }
 
         private void OnPreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
