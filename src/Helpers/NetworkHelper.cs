@@ -50,10 +50,9 @@ namespace Daltevia.Helpers
         //Special for pos windows devices without network login and space or to difficult for new users 
         internal static async Task OpenPortAsync()
         {
-            // Both paths come from the working directory, so this relies on the process running
-            // from its own folder.
+            // The program's path comes from the working directory, so this relies on the process
+            // running from its own folder.
             var currentFolder = Directory.GetCurrentDirectory();
-            var openfile = string.Format("{0}/{1}", currentFolder, "open.cmd");
             var programexecute = string.Format("{0}\\{1}", currentFolder, "poble.exe");
             var line1 = string.Format("netsh advfirewall firewall add rule name=\"{0}\" dir=in action=allow program=\"{1}\" enable=yes", "poble", programexecute);
             // The second rule allows inbound TCP on the hub's port.
@@ -84,20 +83,20 @@ namespace Daltevia.Helpers
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine;
 
             // Set "ActiveComputerName" key value
-            string sAtveCptKey = @"SYSTEM\CurrentControlSet\Control\ComputerName\ActiveComputerName";
-            Microsoft.Win32.RegistryKey ActiveComputerNameKey = regKey.CreateSubKey(sAtveCptKey);
+            string activeComputerNamePath = @"SYSTEM\CurrentControlSet\Control\ComputerName\ActiveComputerName";
+            Microsoft.Win32.RegistryKey ActiveComputerNameKey = regKey.CreateSubKey(activeComputerNamePath);
             ActiveComputerNameKey.SetValue("ComputerName", newName);
             ActiveComputerNameKey.Close();
 
             // Set "ComputerName" key value
-            string sCptKey = @"SYSTEM\CurrentControlSet\Control\ComputerName\ComputerName";
-            Microsoft.Win32.RegistryKey ComputerNameKey = regKey.CreateSubKey(sCptKey);
+            string computerNamePath = @"SYSTEM\CurrentControlSet\Control\ComputerName\ComputerName";
+            Microsoft.Win32.RegistryKey ComputerNameKey = regKey.CreateSubKey(computerNamePath);
             ComputerNameKey.SetValue("ComputerName", newName);
             ComputerNameKey.Close();
 
             // Set "Hostname" value
-            string sHstKey = @"SYSTEM\CurrentControlSet\services\Tcpip\Parameters\";
-            Microsoft.Win32.RegistryKey HostnameKey = regKey.CreateSubKey(sHstKey);
+            string tcpipParametersPath = @"SYSTEM\CurrentControlSet\services\Tcpip\Parameters\";
+            Microsoft.Win32.RegistryKey HostnameKey = regKey.CreateSubKey(tcpipParametersPath);
             HostnameKey.SetValue("Hostname", newName);
             HostnameKey.SetValue("NV Hostname", newName);
             HostnameKey.Close();
