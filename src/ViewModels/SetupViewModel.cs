@@ -90,7 +90,7 @@ namespace Daltevia.ViewModels
 
             // PageKey is the navigation target. OnNavigated matches it back against the navigated
             // URI.
-            RequestNavigate(Selected.PageKey?.ToString());
+            RequestNavigate(Selected.PageKey);
         }
 
         private void RequestNavigate(string target)

@@ -163,7 +163,7 @@ namespace Daltevia.ViewModels
             MainCheckAndStart();
 
             DalteviaChannel = new HubConnectionBuilder()
-                .WithUrl($"http://{"MainDaltevia"}:{VARS.HUB_PORT}{"/posHub"}")
+                .WithUrl($"http://MainDaltevia:{VARS.HUB_PORT}/posHub")
                 .Build();
 
             DalteviaChannel.On<string>("ReceiveItems", (items) =>
